@@ -7,7 +7,6 @@ using Prism;
 using Prism.Ioc;
 using Prism.Unity;
 
-using App.Shared.Interfaces;
 using App.Shared.ViewModels;
 
 using App.Forms.Resources;

@@ -1,4 +1,3 @@
-using App.Shared.Interfaces;
 using App.Shared.ViewModels;
 
 using Prism.Mvvm;
