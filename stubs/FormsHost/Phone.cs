@@ -47,10 +47,13 @@ public class Phone
         }
         else if (command == "quit")
             return false;
-        else if (command == "back" && !Back())
+        else if (command == "back")
         {
-            _output.WriteLine("[app closed]");
-            return false;
+            if (!Back())
+            {
+                _output.WriteLine("[app closed]");
+                return false;
+            }
         }
         else if (command == "refresh" && _refreshable != null)
             _refreshable.SendRefreshing();
@@ -58,7 +61,7 @@ public class Phone
             tap();
         else if (typed?.Length == 2 && _entries.TryGetValue(typed[0].Trim(), out var entry))
             entry.Text = typed[1].Trim();
-        else if (command != "back")
+        else
         {
             _output.WriteLine($"nothing on this page answers \"{command}\"");
             return true;
