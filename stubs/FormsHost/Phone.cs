@@ -109,23 +109,20 @@ public class Phone
         _taps.Clear();
         _entries.Clear();
         _refreshable = null;
-        var screen = new StringBuilder();
-        var main = Application.Current.MainPage;
-        var page = main.Navigation.ModalStack.LastOrDefault() ?? main;
-        for (; page is IPageContainer<Page> container; page = container.CurrentPage)
+        var page = VisiblePage();
+        var screen = new StringBuilder($"---- {page.Title}\n");
+        var toolbar = new List<string>();
+        for (Element element = page; element != null; element = element.Parent)
         {
-            if (page is TabbedPage tabs)
+            if (element is TabbedPage tabs)
                 screen.AppendLine("tabs: " + string.Join(" | ", tabs.Children.Select(tab =>
                 {
                     var name = Tap(tab.Title, tab.IconImageSource, () => tabs.CurrentPage = tab);
                     return tab == tabs.CurrentPage ? $"[{name}]" : name;
                 })));
-        }
-        screen.Insert(0, $"---- {page.Title}\n");
-        var toolbar = new List<string>();
-        for (Element element = page; element != null; element = element.Parent)
             foreach (var item in (element as Page)?.ToolbarItems ?? [])
                 toolbar.Add(Tap(item.Text, item.IconImageSource, ((IMenuItemController)item).Activate));
+        }
         if (toolbar.Count > 0)
             screen.AppendLine("toolbar: " + string.Join(" | ", toolbar));
 
