@@ -55,11 +55,9 @@ namespace App.Forms.ViewModels
 
             Stations.Clear();
 
-            List<Station> stationList = _data.MapStations;
-
             // A new list is assigned because SetProperty notifies only on a changed reference;
             // refilling the same list would raise no change event.
-            Stations = new List<Station>(stationList);            
+            Stations = new List<Station>(_data.MapStations);
 
             await Task.FromResult(true);
 
